@@ -1,0 +1,3 @@
+namespace LiveLink3.DataAccess.UserData.Infrastructure;
+
+public sealed record UserDataOptions(string AppFolderName);
