@@ -105,6 +105,17 @@ namespace LiveLink3.DataAccess.UserData.Infrastructure.Migrations
                         onDelete: ReferentialAction.Cascade);
                 });
 
+            // User-added rows start at UserDataConstants.UserIdNamespaceStart, as in the tables the
+            // baseline made, so they never take an id that a shipped or reference row holds.
+            foreach (var table in new[] { "DmrParameter", "ParameterName", "DefaultPidList", "DefaultPidListMember" })
+            {
+                migrationBuilder.InsertData(
+                    table: "sqlite_sequence",
+                    columns: new[] { "name", "seq" },
+                    columnTypes: new[] { "TEXT", "INTEGER" },
+                    values: new object[] { table, UserDataConstants.UserIdNamespaceStart - 1 });
+            }
+
             migrationBuilder.CreateIndex(
                 name: "IX_DefaultPidList_ManufacturerId",
                 table: "DefaultPidList",

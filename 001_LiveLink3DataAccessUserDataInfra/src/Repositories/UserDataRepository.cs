@@ -182,7 +182,7 @@ namespace LiveLink3.DataAccess.UserData.Infrastructure.Repositories
                     for (var c = 0; c < columns.Count; c++)
                     {
                         sql.Append(c == 0 ? "{" : ", {").Append(parameters.Count).Append('}');
-                        parameters.Add(columns[c].Clr.GetValue(batch[r]) ?? DBNull.Value);
+                        parameters.Add(columns[c].Clr.GetValue(batch[r]));
                     }
                     sql.Append(')');
                 }
