@@ -59,7 +59,7 @@ public sealed partial class AppUpdateService2 : IAppUpdateService, IUpdateStatus
 
     public async Task DownloadAsync(IProgress<int> progress)
     {
-        // Held through the whole download and left on Ready until the app restarts.
+        // Held through the whole download and left on ReadyToInstall until the app restarts.
         SetStatus(UpdateStatus.Downloading);
 
         // If anything here throws, fall back to Available rather than wedging on Downloading, so a
@@ -81,7 +81,7 @@ public sealed partial class AppUpdateService2 : IAppUpdateService, IUpdateStatus
             throw;
         }
 
-        SetStatus(UpdateStatus.Ready);
+        SetStatus(UpdateStatus.ReadyToInstall);
     }
 
     public void RestartToApply()

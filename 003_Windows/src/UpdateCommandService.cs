@@ -1,7 +1,5 @@
-using LiveLink3.Client.Shared.General.Updates.Extensions;
 using LiveLink3.Client.Shared.General.Updates.Services;
 using LiveLink3.Logic.FileStorage;
-using LiveLink3.Client.Shared.General.Updates.Models;
 using Derive.UI.Notifications.Models;
 using Derive.UI.Notifications.Services;
 using LiveLink3.Shared.Progress.Models;
@@ -49,7 +47,7 @@ public sealed partial class UpdateCommandService(
         }
     }
 
-    private async Task CheckSilentlyAsync()
+    public async Task CheckSilentlyAsync()
     {
         if (isNotificationShownThisSession || !appUpdateService.IsSupported)
         {
