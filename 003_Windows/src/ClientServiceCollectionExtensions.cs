@@ -5,6 +5,7 @@ using LiveLink3.Client.Shared.General.Updates.Services;
 using LiveLink3.Logic.Device.Interfaces;
 using LiveLink3.Logic.Device.Services;
 using LiveLink3.Logic.FileStorage;
+using LiveLink3.Logic.General.Development;
 using LiveLink3.Logic.General.Diagnostics.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor.Services;
@@ -33,11 +34,16 @@ public static class ClientServiceCollectionExtensions
         services.AddSingleton<IFatalErrorPresenter, FatalErrorPresenter>();
         services.AddSingleton<IApplicationExit, ApplicationExitHandler>();
 
-        // The one place that picks the update service: the fake drill when a developer build
-        // scripts one, else Velopack.
-        if (BuildConfiguration.FakeUpdate is { } script)
+        return services.AddUpdateServices(BuildConfiguration.FakeUpdate);
+    }
+
+    // The one place that picks the update service: the fake drill when a developer build scripts
+    // one, else Velopack.
+    internal static IServiceCollection AddUpdateServices(this IServiceCollection services, FakeUpdateScript? fakeUpdate)
+    {
+        if (fakeUpdate is not null)
         {
-            services.AddSingleton(script);
+            services.AddSingleton(fakeUpdate);
             AddUpdateService<AppUpdateService>(services);
         }
         else
