@@ -56,9 +56,8 @@ public sealed partial class DeviceDriverInstaller
     private static Process? StartDriverInstall(DeviceDriverPackage package, bool quiet)
     {
         var waited = Stopwatch.StartNew();
-        while (waited.Elapsed < BackupInWindowsInstallerTimeout && Mutex.TryOpenExisting(WindowsInstallerMutex, out var busy))
+        while (waited.Elapsed < BackupInWindowsInstallerTimeout && IsWindowsInstallerBusy())
         {
-            busy.Dispose();
             Thread.Sleep(500);
         }
 
@@ -68,6 +67,25 @@ public sealed partial class DeviceDriverInstaller
             UseShellExecute = true,
             Verb = "runas",
         });
+    }
+
+    // The service's mutex may deny a user the modify right that TryOpenExisting asks for; it is held all the same.
+    private static bool IsWindowsInstallerBusy()
+    {
+        try
+        {
+            if (!Mutex.TryOpenExisting(WindowsInstallerMutex, out var busy))
+            {
+                return false;
+            }
+
+            busy.Dispose();
+            return true;
+        }
+        catch (UnauthorizedAccessException)
+        {
+            return true;
+        }
     }
 
     private static Dictionary<string, string> ReadPackageProperties(string packagePath)

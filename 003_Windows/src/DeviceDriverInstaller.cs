@@ -22,6 +22,8 @@ public sealed partial class DeviceDriverInstaller(ILogger<DeviceDriverInstaller>
         DeviceDriverPackage package,
         CancellationToken cancellationToken = default)
     {
+        // The wait for a busy Windows Installer runs on the thread pool, not the caller's (UI) thread.
+        await Task.CompletedTask.ConfigureAwait(ConfigureAwaitOptions.ForceYielding);
         try
         {
             using Process? driverProcess = StartDriverInstall(package, false);

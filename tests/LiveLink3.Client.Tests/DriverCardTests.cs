@@ -2,6 +2,7 @@ using LiveLink3.Logic.Device.Services;
 using LiveLink3.Logic.General.Development;
 using LiveLink3.Shared.Device.Enums;
 using LiveLink3.Shared.Device.Models;
+using Microsoft.Extensions.Logging.Abstractions;
 using static LiveLink3.Client.Tests.ClientContext;
 
 namespace LiveLink3.Client.Tests;
@@ -81,5 +82,23 @@ public class DriverCardTests
 
         Assert.Equal(outcome, result.Outcome);
         Assert.False(string.IsNullOrWhiteSpace(result.Message));
+    }
+
+    [Fact]
+    public async Task Install_waits_for_a_busy_Windows_Installer_off_the_callers_thread()
+    {
+        var installer = new DeviceDriverInstaller(NullLogger<DeviceDriverInstaller>.Instance);
+        var package = new DeviceDriverPackage("driver.msi", "{6E3C5A4B-0000-4000-8000-000000000001}", new Version(2, 1));
+
+        Task<DeviceDriverInstallResult> install;
+        using (var windowsInstaller = new Mutex(true, @"Global\_MSIExecute"))
+        {
+            install = installer.InstallAsync(package);
+            Assert.False(install.IsCompleted);
+            windowsInstaller.ReleaseMutex();
+        }
+
+        // Here msiexec cannot start (no "runas" off Windows): the failure comes back as a result.
+        Assert.Equal(DeviceDriverInstallOutcome.TerminalFailure, (await install).Outcome);
     }
 }
