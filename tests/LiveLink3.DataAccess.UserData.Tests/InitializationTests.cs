@@ -48,6 +48,12 @@ public class InitializationTests
             .ToListAsync();
         Assert.Equal([(1, 33), (2, 13), (3, 34), (11, 21), (12, 21)], lists.Where(l => l.IsShipped).Select(l => (l.Id, l.Members)));
 
+        // Each conversion between two pressure units agrees with their own factors to pascals (unit 119).
+        var conversions = await context.UnitConversions.AsNoTracking().ToListAsync();
+        var pascals = conversions.Where(c => c.TargetUnitId == 119).ToDictionary(c => c.BaseUnitId, c => c.Multiplier);
+        Assert.All(conversions.Where(c => pascals.ContainsKey(c.BaseUnitId) && pascals.ContainsKey(c.TargetUnitId)),
+            c => Assert.Equal(pascals[c.BaseUnitId] / pascals[c.TargetUnitId], c.Multiplier, 0.01 * c.Multiplier));
+
         await second.ServiceProvider.GetRequiredService<UserDataInitializationService>().InitializeAsync();
         Assert.Equal(before, await CountRowsAsync(context, tables));
     }
