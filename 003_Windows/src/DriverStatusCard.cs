@@ -45,6 +45,7 @@ public sealed partial class DriverStatusCard : ComponentBase
 
         try
         {
+            status = DriverService.DescribeInstallation();
             await UpdateCommands.CheckForUpdatesAsync();
         }
         finally

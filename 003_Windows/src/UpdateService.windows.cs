@@ -20,7 +20,7 @@ public sealed class AppUpdateService(FakeUpdateScript script, ILogger<AppUpdateS
 
     public event Action? OnChange;
     public string? AppVersion => DisplayVersion;
-    public UpdateStatus Status { get; private set; } = UpdateStatus.Idle;
+    public UpdateStatus Status { get; private set { field = value; OnChange?.Invoke(); } } = UpdateStatus.Idle;
 
     public async Task<string?> CheckForUpdateAsync()
     {

@@ -40,18 +40,23 @@ public class DriverCardTests
     }
 
     [Fact]
-    public async Task Refresh_is_disabled_while_its_check_runs()
+    public async Task Refresh_is_disabled_while_its_check_runs_and_rereads_the_driver()
     {
-        await using var context = new ClientContext(FakeUpdateOutcome.NoUpdate);
+        var installer = new WindowsInstallerStandIn(null, new Version(2, 1),
+            DeviceDriverInstaller.MsiExitCodes.MapExitCode(0));
+        await using var context = new ClientContext(FakeUpdateOutcome.NoUpdate, installer);
         var app = context.RenderApp();
         Thread.Sleep(1500);
         bool RefreshDisabled() => app.FindAll("button").First(b => b.TextContent.Contains("Refresh")).HasAttribute("disabled");
+        WaitFor(app, "Not installed. Version 2.1 is ready to install.");
+        await installer.InstallAsync(installer.FindPackagedDriver()!); // installed outside the app
 
         Click(app, "Refresh");
 
         Assert.True(RefreshDisabled());
         WaitFor(app, "You are up to date");
         app.WaitForAssertion(() => Assert.False(RefreshDisabled()));
+        WaitFor(app, "Version 2.1 is installed and up to date.");
     }
 
     [Theory]

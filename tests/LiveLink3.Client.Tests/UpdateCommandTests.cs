@@ -36,6 +36,9 @@ public class UpdateCommandTests
     {
         await using var context = new ClientContext(FakeUpdateOutcome.DownloadSucceeds);
         var app = RenderAfterSilentCheck(context);
+        var updates = context.Services.GetRequiredService<IUpdateStatusService>();
+        var told = new List<UpdateStatus>();
+        updates.OnChange += () => told.Add(updates.Status);
         Click(app, "Refresh");
         WaitFor(app, "Version 9.9.9");
 
@@ -44,7 +47,7 @@ public class UpdateCommandTests
         WaitFor(app, "Update available", present: false);
         WaitFor(app, "Downloading update... 50%");
         WaitFor(app, "Download complete!");
-        Assert.Equal(UpdateStatus.ReadyToInstall, context.Services.GetRequiredService<IUpdateStatusService>().Status);
+        Assert.Equal([UpdateStatus.Available, UpdateStatus.Downloading, UpdateStatus.ReadyToInstall], told);
     }
 
     [Fact]
