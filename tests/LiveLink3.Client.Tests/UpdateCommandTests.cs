@@ -47,6 +47,7 @@ public class UpdateCommandTests
         WaitFor(app, "Update available", present: false);
         WaitFor(app, "Downloading update... 50%");
         WaitFor(app, "Download complete!");
+        Assert.Equal(UpdateStatus.ReadyToInstall, updates.Status);
         Assert.Equal([UpdateStatus.Available, UpdateStatus.Downloading, UpdateStatus.ReadyToInstall], told);
     }
 
