@@ -44,11 +44,11 @@ public static class ClientServiceCollectionExtensions
         if (fakeUpdate is not null)
         {
             services.AddSingleton(fakeUpdate);
-            AddUpdateService<AppUpdateService>(services);
+            AddUpdateService<FakeUpdateService>(services);
         }
         else
         {
-            AddUpdateService<AppUpdateService2>(services);
+            AddUpdateService<VelopackUpdateService>(services);
         }
 
         return services;

@@ -9,7 +9,7 @@ public class PlatformTests
     [Fact]
     public async Task Velopack_updates_are_unsupported_on_a_build_Velopack_did_not_install()
     {
-        var service = new AppUpdateService2(NullLogger<AppUpdateService2>.Instance);
+        var service = new VelopackUpdateService(NullLogger<VelopackUpdateService>.Instance);
 
         Assert.False(service.IsSupported);
         Assert.Equal(BuildConfiguration.GetAssemblyVersion(), service.DisplayVersion);

@@ -1,6 +1,6 @@
 using LiveLink3.Client.Shared.General.Updates.Enums;
 
-public sealed partial class AppUpdateService2
+public sealed partial class VelopackUpdateService
 {
     private void SetStatus(UpdateStatus newStatus)
     {

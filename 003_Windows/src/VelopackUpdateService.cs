@@ -5,11 +5,11 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Velopack;
 
-public sealed partial class AppUpdateService2 : IAppUpdateService, IUpdateStatusService
+public sealed partial class VelopackUpdateService : IAppUpdateService, IUpdateStatusService
 {
-    private readonly ILogger<AppUpdateService2> logger;
+    private readonly ILogger<VelopackUpdateService> logger;
 
-    public AppUpdateService2(ILogger<AppUpdateService2> logger)
+    public VelopackUpdateService(ILogger<VelopackUpdateService> logger)
     {
         this.logger = logger;
         updateManagerLazy = new Lazy<UpdateManager?>(BuildConfiguration.CreateUpdateManager);

@@ -7,7 +7,7 @@ using Microsoft.Extensions.Logging;
 /// Wires the shared singleton to the fake update drill on Windows, so the page
 /// is never stubbed.
 /// </summary>
-public sealed class AppUpdateService(FakeUpdateScript script, ILogger<AppUpdateService> logger)
+public sealed class FakeUpdateService(FakeUpdateScript script, ILogger<FakeUpdateService> logger)
     : IAppUpdateService, IUpdateStatusService
 {
     private static readonly TimeSpan CheckLatency = TimeSpan.FromSeconds(1);
