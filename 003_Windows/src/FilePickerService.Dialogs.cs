@@ -43,9 +43,8 @@ public sealed partial class FilePickerService
 
     private sealed partial class SaveBytesContext
     {
-        // SuggestedName holds the dialog's title, Path the file name it suggests.
         public string? PickSavePath() =>
-            ShowFileDialog(WindowHandle, SuggestedName, null, Path, System.IO.Path.GetExtension(Path)?.TrimStart('.'), save: true);
+            ShowFileDialog(WindowHandle, Title, null, SuggestedFileName, Path.GetExtension(SuggestedFileName)?.TrimStart('.'), save: true);
     }
 
     private sealed partial class PickFolderContext

@@ -83,9 +83,9 @@ public sealed partial class FilePickerService : IFilePickerService
         string? title = null,
         CancellationToken cancellationToken = default)
     {
-        var context = new SaveBytesContext { SuggestedName = title, Path = suggestedFileName };
+        var context = new SaveBytesContext { Title = title, SuggestedFileName = suggestedFileName };
 
-        if (context.SuggestedName is not null
+        if (context.Title is not null
             && Microsoft.Maui.Controls.Application.Current?.Windows.FirstOrDefault()?.Handler?.PlatformView
                 is Microsoft.Maui.MauiWinUIWindow mauiWindow)
         {
@@ -100,7 +100,7 @@ public sealed partial class FilePickerService : IFilePickerService
             return new FilePickerResult(System.IO.Path.GetFileName(targetPath), targetPath);
         }
 
-        var file = await PickSaveFileAsync(context.Path);
+        var file = await PickSaveFileAsync(context.SuggestedFileName);
         if (file is null)
             return null;
 
@@ -195,8 +195,8 @@ public sealed partial class FilePickerService : IFilePickerService
 
     private sealed partial class SaveBytesContext
     {
-        public string? SuggestedName;
-        public string? Path;
+        public string? Title;
+        public string? SuggestedFileName;
         public nint WindowHandle;
     }
 }
