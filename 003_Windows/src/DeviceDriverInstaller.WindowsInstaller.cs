@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Text;
 using LiveLink3.Shared.Device.Enums;
@@ -51,12 +52,12 @@ public sealed partial class DeviceDriverInstaller
         return Version.TryParse(value.ToString(), out var version) ? version : null;
     }
 
-    // Waits up to BackupInWindowsInstallerTimeout while Windows Installer is busy with another
+    // Waits up to WindowsInstallerBusyTimeout while Windows Installer is busy with another
     // installation, then asks for elevation and runs the package (quiet: no UI, else a progress bar).
     private static Process? StartDriverInstall(DeviceDriverPackage package, bool quiet)
     {
         var waited = Stopwatch.StartNew();
-        while (waited.Elapsed < BackupInWindowsInstallerTimeout && IsWindowsInstallerBusy())
+        while (waited.Elapsed < WindowsInstallerBusyTimeout && IsWindowsInstallerBusy())
         {
             Thread.Sleep(500);
         }
@@ -136,7 +137,7 @@ public sealed partial class DeviceDriverInstaller
     {
         if (error != ErrorSuccess)
         {
-            throw new System.ComponentModel.Win32Exception((int)error);
+            throw new Win32Exception((int)error);
         }
     }
 

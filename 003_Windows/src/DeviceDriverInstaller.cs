@@ -10,7 +10,7 @@ using Microsoft.Extensions.Logging;
 // Installs the packaged device driver through Windows Installer and reports the installed version.
 public sealed partial class DeviceDriverInstaller(ILogger<DeviceDriverInstaller> logger) : IDeviceDriverInstaller
 {
-    private static readonly TimeSpan BackupInWindowsInstallerTimeout = TimeSpan.FromSeconds(25);
+    private static readonly TimeSpan WindowsInstallerBusyTimeout = TimeSpan.FromSeconds(25);
 
     public DeviceDriverPackage? FindPackagedDriver() =>
         FindPackageBesides(AppContext.BaseDirectory, logger);

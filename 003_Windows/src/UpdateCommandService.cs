@@ -15,7 +15,7 @@ public sealed partial class UpdateCommandService(
 {
     private static bool isNotificationShownThisSession;
     
-    private static readonly string[] readChannelFileStorageDirectory = ["control"];
+    private static readonly string[] controlFolderPath = ["control"];
     private string? updateNotificationId;
     
     public bool IsSupported => appUpdateService.IsSupported;
@@ -64,7 +64,7 @@ public sealed partial class UpdateCommandService(
                 return;
             }
 
-            string? notified = await fileStorageService.ReadAsync("notified-version", readChannelFileStorageDirectory);
+            string? notified = await fileStorageService.ReadAsync("notified-version", controlFolderPath);
             if (notified == available)
             {
                 return;
@@ -104,7 +104,7 @@ public sealed partial class UpdateCommandService(
 
         try
         {
-            await fileStorageService.WriteAsync("notified-version", newVersion, readChannelFileStorageDirectory);
+            await fileStorageService.WriteAsync("notified-version", newVersion, controlFolderPath);
         }
         catch (Exception exception)
         {
