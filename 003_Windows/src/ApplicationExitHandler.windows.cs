@@ -1,5 +1,6 @@
 using LiveLink3.Logic.General.Diagnostics.Interfaces;
 using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
 
 /// <summary>
 /// Closes the whole app. <see cref="Microsoft.Maui.Controls.Application.Quit"/>
@@ -18,6 +19,6 @@ public sealed class ApplicationExitHandler : IApplicationExit
             TaskContinuationOptions.ExecuteSynchronously,
             TaskScheduler.Default);
 
-        MainThread.BeginInvokeOnMainThread(() => global::Microsoft.Maui.Controls.Application.Current?.Quit());
+        MainThread.BeginInvokeOnMainThread(() => Application.Current?.Quit());
     }
 }

@@ -12,7 +12,7 @@ public sealed partial class DriverStatusCard : ComponentBase
 {
     private bool isRefreshing;
     private bool isInstalling;
-    private DeviceDriverStatus status = new DeviceDriverStatus((Version?)null, null, DeviceDriverAction.None);
+    private DeviceDriverStatus status = new DeviceDriverStatus(null, null, DeviceDriverAction.None);
 
     [Inject]
     private DeviceDriverSetupService DriverSetup { get; set; } = default!;

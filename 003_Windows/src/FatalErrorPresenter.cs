@@ -18,10 +18,8 @@ public sealed class FatalErrorPresenter(IFolderOpenService folderOpenService)
 
     public bool ShowAndAskToOpenLogs(string message)
     {
-        bool openFolder = MessageBoxW(
+        return MessageBoxW(
             nint.Zero, message, WinStrings.FatalError_DialogTitle, MessageBoxFlags) == IdYes;
-
-        return openFolder;
     }
 
     public void OpenLogFolder(string folderPath)

@@ -64,7 +64,7 @@ public static class UserDataServiceCollectionExtensions
             .SelectMany(t => t.GetInterfaces())
             .Where(i => 
                 i.IsGenericType && 
-                i.GetGenericTypeDefinition() == typeof(Microsoft.EntityFrameworkCore.IEntityTypeConfiguration<>))
+                i.GetGenericTypeDefinition() == typeof(IEntityTypeConfiguration<>))
             .Select(i => i.GetGenericArguments()[0])
             .Distinct();
 

@@ -23,7 +23,7 @@ public class UserDataInitializationService
 
     public async Task InitializeAsync()
     {
-        // ||----Step-1:-Bring-the-user-data-schema-up-to-date----||
+        // Bring the user-data schema up to date.
         await _userDataContext.Database.MigrateAsync();
 
         // Skip if it has already been seeded.
